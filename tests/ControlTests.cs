@@ -96,6 +96,20 @@ public class ControlTests
 	}
 
 	[Fact]
+	public void SliderSnapsOnlyToTicks()
+	{
+		var slider = MakeSlider( 0.25f, 0.5f, 0.75f );
+
+		// 0.05 of the track is nearest to 0, where no tick is.
+		slider.NotifyPointerDragged( At( -67.5f ) );
+		Assert.Equal( 0.25f, slider.Value );
+
+		// Halfway between two ticks keeps the earlier one.
+		slider.NotifyPointerDragged( At( 18.75f ) );
+		Assert.Equal( 0.5f, slider.Value );
+	}
+
+	[Fact]
 	public void SliderDialogAddsButtonsAppliesAndCancels()
 	{
 		var dialog = new SliderDialog { Orientation = Slider.OrientationMode.Horizontal, WaitsForApply = true };

@@ -166,9 +166,9 @@ namespace cytaVio.UI.Utility {
 
 			if ( SnapsToTicks )
 			{
-				// Starting at 0 makes 0 a candidate even if no tick holds it. A tick must be
-				// strictly closer to win, so ties keep the earlier value.
-				var nearestValue 		= 0.0f;
+				// Starting at the first tick keeps the value on a tick. A tick must be strictly
+				// closer to win, so ties keep the earlier tick.
+				var nearestValue 		= this.Ticks.FirstOrDefault();
 
 				foreach ( var value in this.Ticks )
 				{
