@@ -45,7 +45,7 @@ namespace UnityEngine {
 
 		public override string ToString() { return $"({x:0.###}, {y:0.###}, {z:0.###})"; }
 
-		internal static float Dot( Vector3 a, Vector3 b ) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		public static float Dot( Vector3 a, Vector3 b ) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		internal static Vector3 Cross( Vector3 a, Vector3 b ) { return new Vector3( a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x ); }
 		internal Vector3 normalized { get { return ( 1 / magnitude ) * this; } }
 	}
@@ -144,8 +144,8 @@ namespace UnityEngine {
 	/// </summary>
 	public static class Mathf
 	{
-		public static int Max( int a, int b ) { return System.Math.Max( a, b ); }
 		public static float Abs( float f ) { return System.Math.Abs( f ); }
+		public static float Clamp01( float f ) { return System.Math.Clamp( f, 0f, 1f ); }
 		public static bool Approximately( float a, float b ) { return System.Math.Abs( a - b ) < 1e-5f; }
 	}
 

@@ -93,6 +93,13 @@ public class ControlTests
 		slider.FlushEvents();
 		slider.FlushEvents();
 		Assert.Equal( 2, moves );
+
+		// Without snapping the value follows the pointer, and stays on the track past either end.
+		slider.SnapsToTicks = false;
+		slider.NotifyPointerDragged( At( -100 ) );
+		Assert.Equal( 0, slider.Value );
+		slider.NotifyPointerDragged( At( 100 ) );
+		Assert.Equal( 1, slider.Value );
 	}
 
 	[Fact]

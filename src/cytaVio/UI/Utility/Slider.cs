@@ -83,7 +83,17 @@ namespace cytaVio.UI.Utility {
 			set
 			{
 				_ticks 		= value;
-				// Clearing the models makes the next Update build ticks for the new array.
+
+				// Old tick models are detached, and clearing them makes the next Update build ticks
+				// for the new array.
+				if ( _tickModels != null )
+				{
+					foreach ( var model in _tickModels )
+					{
+						model.Parent = null;
+					}
+				}
+
 				_tickModels	= null;
 			}
 		}
@@ -129,7 +139,7 @@ namespace cytaVio.UI.Utility {
 
 					// Set model position.
 
-					var tickPosition = (float) index / Mathf.Max( 1, _ticks.Length - 1 );
+					var tickPosition = _ticks[ index ];
 
 					model.Position = _trackStart + tickPosition * ( _trackEnd - _trackStart );
 					
@@ -158,9 +168,9 @@ namespace cytaVio.UI.Utility {
 			var trackDirection 		= (Vector3) ( _trackEnd - _trackStart );
 			var pointerDirection	= (Vector3) Vector3.Project( pointerMessage.PositionLocal - _trackStart, trackDirection );
 
-			// The pointer is projected onto the track, e.g. 75 units along a 150-unit track gives
-			// 0.5.
-			var length		= pointerDirection.magnitude / trackDirection.magnitude;
+			// The pointer is projected onto the track and kept on it, e.g. 75 units along a
+			// 150-unit track gives 0.5, and a point before the start gives 0.
+			var length		= Mathf.Clamp01( Vector3.Dot( pointerDirection, trackDirection ) / Vector3.Dot( trackDirection, trackDirection ) );
 
 			// Round length to the nearest tick.
 
@@ -206,6 +216,14 @@ namespace cytaVio.UI.Utility {
 					RaiseMessage( Slider.MessageSliderMoved );
 				}
 			}
+		}
+
+		/// <summary>
+		/// Drops a deferred SliderMoved, so moves made before a cancel are not raised later.
+		/// </summary>
+		public void DiscardEvents()
+		{
+			_isDirty = false;
 		}
 
 		/// <summary>

@@ -118,6 +118,11 @@ namespace cytaVio.UI.Utility {
 				// Set flag.
 
 				_waitsForApply = value;
+
+				foreach ( var slider in _sliders )
+				{
+					slider.WaitsForApply = value;
+				}
 			}
 		}
 
@@ -140,8 +145,8 @@ namespace cytaVio.UI.Utility {
 			_sliders.Add( slider );
 
 			slider.Parent		= _window;
-			// Copied only when the slider is added. Sliders added earlier keep their old
-			// WaitsForApply and Orientation.
+			// Orientation is copied only when the slider is added. Sliders added earlier keep
+			// their old Orientation.
 			slider.WaitsForApply	= this.WaitsForApply;
 			slider.Orientation		= this.Orientation;
 
@@ -189,8 +194,13 @@ namespace cytaVio.UI.Utility {
 
 		void OnCancelButtonActivated( FrameworkMessage message )
 		{
-			// Cancel only asks for closing. Slider dirty flags stay set and would be sent on a
-			// later Apply.
+			// Cancel drops the moves made so far, so a later Apply doesn't send them, and asks for
+			// closing.
+			foreach ( var slider in _sliders )
+			{
+				slider.DiscardEvents();
+			}
+
 			RaiseMessage( SliderDialog.MessageSliderDialogCloseRequested );
 		}
 
