@@ -118,12 +118,10 @@ public class ZSUSimpleStylus : ZSUIStylusInput {
 				var wandOrigin = stylusPose * new Vector4( 0, 0, 0, 1 );
 				var wandForward = stylusPose.MultiplyVector( Vector3.forward );
 
-				var wandLength = WandLength;
-
 				// The tip sits WandLength along forward, e.g. origin (0,0,0), forward (0,0,1) and
 				// 0.15 give (0,0,0.15). Wand mode leaves HoverObject as it was.
-				HoverPoint = new Vector3( wandOrigin.x + wandForward.x * wandLength, wandOrigin.y + wandForward.y * wandLength, wandOrigin.z + wandForward.z * wandLength );
-				HoverDistance = wandLength;
+				HoverPoint = new Vector3( wandOrigin.x + wandForward.x * WandLength, wandOrigin.y + wandForward.y * WandLength, wandOrigin.z + wandForward.z * WandLength );
+				HoverDistance = WandLength;
 			}
 			// Otherwise, just use stylus forward direction.
 

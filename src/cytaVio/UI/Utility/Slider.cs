@@ -165,8 +165,8 @@ namespace cytaVio.UI.Utility {
 		{
 			// Get fraction along direction vector.
 
-			var trackDirection 		= (Vector3) ( _trackEnd - _trackStart );
-			var pointerDirection	= (Vector3) Vector3.Project( pointerMessage.PositionLocal - _trackStart, trackDirection );
+			var trackDirection 		= _trackEnd - _trackStart;
+			var pointerDirection	= Vector3.Project( pointerMessage.PositionLocal - _trackStart, trackDirection );
 
 			// The pointer is projected onto the track and kept on it, e.g. 75 units along a
 			// 150-unit track gives 0.5, and a point before the start gives 0.
