@@ -50,22 +50,22 @@ namespace cytaVio.UI.Utility {
 			
 			this.AddChild( _handleModel );
 
-			// Slider.
+			// Track.
 
-			_sliderModel = new Model();
-			_sliderModel.VisualizationClass = "Track";
-			_sliderModel.LayoutAttributes.IsEnabledSelf = false;
+			_trackModel = new Model();
+			_trackModel.VisualizationClass = "Track";
+			_trackModel.LayoutAttributes.IsEnabledSelf = false;
 			
 			if ( Orientation == OrientationMode.Vertical )
 			{
-				_sliderModel.LayoutAttributes.Size = new Vector3( 50, 150, 50 );
+				_trackModel.LayoutAttributes.Size = new Vector3( 50, 150, 50 );
 			}
 			else
 			{
-				_sliderModel.LayoutAttributes.Size = new Vector3( 150, 50, 50 );
+				_trackModel.LayoutAttributes.Size = new Vector3( 150, 50, 50 );
 			}
 			
-			this.AddChild( _sliderModel );
+			this.AddChild( _trackModel );
 		}
 
 		// Members
@@ -250,7 +250,7 @@ namespace cytaVio.UI.Utility {
 		private Vector3 	_trackEnd;
 
 		private Model		_handleModel;
-		private Model 		_sliderModel;
+		private Model 		_trackModel;
 
 		private bool		_isDirty;
 		private float[]		_ticks;
